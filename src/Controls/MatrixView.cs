@@ -239,7 +239,7 @@ namespace BRASATEC.Forms.Controls
                 for (int i = prevRows; i < Math.Min(gridMatrix.RowCount, currRows); i++)
                     gridMatrix.Rows[i].Visible = true;
 
-                gridMatrix.RowCount = currRows;
+                gridMatrix.RowCount = Math.Max(gridMatrix.RowCount, currRows);
                 changed = true;
             }
 

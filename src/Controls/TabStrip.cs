@@ -7,4 +7,11 @@ namespace BRASATEC.Forms.Controls
     /// argument.
     /// </summary>
     public delegate void TabStripItemClosingHandler(TabStripItemClosingEventArgs e);
+
+    /// <summary>
+    /// Event argument for a tab strip item that is closing.
+    /// </summary>
+    public class TabStripItemClosingEventArgs : System.EventArgs
+    {
+    }
 }

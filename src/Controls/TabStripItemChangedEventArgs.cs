@@ -23,4 +23,11 @@ namespace BRASATEC.Forms.Controls
         SelectionChanged = 3
     }
     public delegate void TabStripItemChangedHandler(TabStripItemChangedEventArgs e);
+
+    /// <summary>
+    /// Event argument for a tab strip item that was added, removed or changed.
+    /// </summary>
+    public class TabStripItemChangedEventArgs : System.EventArgs
+    {
+    }
 }
