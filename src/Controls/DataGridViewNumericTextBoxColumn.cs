@@ -12,17 +12,25 @@ namespace BRASATEC.Forms.Controls
 	public class DataGridViewNumericTextBoxColumn : DataGridViewTextBoxColumn
 	{
 		/// <summary>
-		/// Text box cell that refuses negative numbers when its column does not allow them.
+		/// Text box cell that parses typed text into its column's kind of number.
 		/// </summary>
 		private class NumericTextBoxCell : DataGridViewTextBoxCell
 		{
+			/// <summary>
+			/// Text that is not a number of the column's kind, or is negative while the column
+			/// does not allow it, throws FormatException, which the grid reports in DataError.
+			/// Empty text is parsed as usual.
+			/// </summary>
 			public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
 				TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
 			{
-				object oValue = base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
-
 				DataGridViewNumericTextBoxColumn column = OwningColumn as DataGridViewNumericTextBoxColumn;
-				if (column != null && !column.AllowNegative && (oValue is double || oValue is int) && Convert.ToDouble(oValue) < 0)
+				string strValue = formattedValue as string;
+				if (column == null || string.IsNullOrEmpty(strValue))
+					return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+
+				object oValue = column.AllowDecimal ? (object)double.Parse(strValue) : int.Parse(strValue);
+				if (!column.AllowNegative && Convert.ToDouble(oValue) < 0)
 					throw new FormatException("The value must not be negative.");
 
 				return oValue;
