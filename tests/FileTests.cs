@@ -25,12 +25,6 @@ namespace BRASATEC.Forms.Tests
 			File.Delete(strCsv);
 		}
 
-		static string TipOf(Control control, Control target)
-		{
-			ToolTip tip = (ToolTip)control.GetType().GetField("toolTip", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(control);
-			return tip.GetToolTip(target);
-		}
-
 		[Fact]
 		public void FileNameExtenderFlagsMissingFilesAndWrongExtensions()
 		{
@@ -77,11 +71,11 @@ namespace BRASATEC.Forms.Tests
 				browser.FileName = strTxt + ".missing.txt";
 				Assert.False(browser.IsValid);
 				Assert.Equal(browser.ErrorColor, box.ForeColor);
-				Assert.Equal(browser.FileNotFoundText, TipOf(browser, box));
+				Assert.Equal(browser.FileNotFoundText, Ui.TipOf(browser, box));
 
 				browser.FileName = strCsv;
 				Assert.False(browser.IsValid);
-				Assert.Equal(browser.InvalidExtensionText, TipOf(browser, box));
+				Assert.Equal(browser.InvalidExtensionText, Ui.TipOf(browser, box));
 
 				Assert.Throws<Exception>(() => browser.FileFilter = "|*.txt");
 			}
@@ -104,7 +98,7 @@ namespace BRASATEC.Forms.Tests
 				Assert.Equal("Parcourir...", browser.BrowseButtonText);
 				Assert.Equal("Ouvrir", browser.BrowseDialogTitle);
 				browser.FileName = strCsv;
-				Assert.Equal("Mauvaise extension.", TipOf(browser, browser.Controls.OfType<TextBox>().Single()));
+				Assert.Equal("Mauvaise extension.", Ui.TipOf(browser, browser.Controls.OfType<TextBox>().Single()));
 				Assert.Equal("Introuvable.", browser.FileNotFoundText);
 			}
 		}

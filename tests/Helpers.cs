@@ -35,6 +35,15 @@ namespace BRASATEC.Forms.Tests
 			}
 		}
 
+		/// <summary>
+		/// Returns the tip that the control's own "toolTip" shows for target.
+		/// </summary>
+		public static string TipOf(Control control, Control target)
+		{
+			FieldInfo field = control.GetType().GetField("toolTip", BindingFlags.Instance | BindingFlags.NonPublic);
+			return ((ToolTip)field.GetValue(control)).GetToolTip(target);
+		}
+
 		public static MouseEventArgs Left(int x, int y, int nClicks = 1)
 		{
 			return new MouseEventArgs(MouseButtons.Left, nClicks, x, y, 0);
