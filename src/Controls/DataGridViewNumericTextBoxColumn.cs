@@ -24,9 +24,9 @@ namespace BRASATEC.Forms.Controls
 			public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
 				TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
 			{
-				DataGridViewNumericTextBoxColumn column = OwningColumn as DataGridViewNumericTextBoxColumn;
+				DataGridViewNumericTextBoxColumn column = (DataGridViewNumericTextBoxColumn)OwningColumn;
 				string strValue = formattedValue as string;
-				if (column == null || string.IsNullOrEmpty(strValue))
+				if (string.IsNullOrEmpty(strValue))
 					return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
 
 				object oValue = column.AllowDecimal ? (object)double.Parse(strValue) : int.Parse(strValue);
