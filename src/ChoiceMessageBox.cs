@@ -167,17 +167,21 @@ namespace BRASATEC.Forms
 
 		public static ChoiceMessageBoxResult Show(string strText, string strCaption, string strChoiceA, string strChoiceB)
 		{
-			ChoiceMessageBoxForm dlg = new ChoiceMessageBoxForm(strText, strCaption, strChoiceA, strChoiceB);
-			// Without a parent, the owner is the active window.
-			dlg.ShowDialog();
-			return dlg.ChoiceResult;
+			using (ChoiceMessageBoxForm dlg = new ChoiceMessageBoxForm(strText, strCaption, strChoiceA, strChoiceB))
+			{
+				// Without a parent, the owner is the active window.
+				dlg.ShowDialog();
+				return dlg.ChoiceResult;
+			}
 		}
 
 		public static ChoiceMessageBoxResult Show(Form frmParent, string strText, string strCaption, string strChoiceA, string strChoiceB)
 		{
-			ChoiceMessageBoxForm dlg = new ChoiceMessageBoxForm(strText, strCaption, strChoiceA, strChoiceB);
-			dlg.ShowDialog(frmParent);
-			return dlg.ChoiceResult;
+			using (ChoiceMessageBoxForm dlg = new ChoiceMessageBoxForm(strText, strCaption, strChoiceA, strChoiceB))
+			{
+				dlg.ShowDialog(frmParent);
+				return dlg.ChoiceResult;
+			}
 		}
 	}
 }

@@ -52,6 +52,15 @@ namespace BRASATEC.Forms
         private Hashtable hashProperties = new Hashtable ();
         private System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip();
 
+        /// <summary>
+        /// Disposes the tooltip along with the extender.
+        /// </summary>
+        protected override void Dispose ( bool disposing )
+        {
+            if ( disposing ) toolTip.Dispose();
+            base.Dispose ( disposing );
+        }
+
         private TextBoxProperties EnsurePropertiesExist ( object key )
         {
             // Hashtable returns null for a missing key, so settings are created the first time any
@@ -77,8 +86,9 @@ namespace BRASATEC.Forms
             foreach ( String str in EnsurePropertiesExist(box).Extensions ) 
             {
                 // Path.GetExtension keeps the leading dot, so configured entries need it too;
-                // ".jpg" matches "photo.JPG" because both sides are lower-cased.
-                if ( str.ToLower() == System.IO.Path.GetExtension(box.Text).ToLower() ) 
+                // ".jpg" matches "photo.JPG" because both sides are lower-cased. Text with
+                // characters that no path may hold matches no extension, as GetExtension throws.
+                if ( box.Text.IndexOfAny(Path.GetInvalidPathChars()) < 0 && str.ToLower() == System.IO.Path.GetExtension(box.Text).ToLower() ) 
                 {
                     bMatchesExtension = true;
                     break;
@@ -221,7 +231,7 @@ namespace BRASATEC.Forms
             
             foreach ( String str in EnsurePropertiesExist(box).Extensions ) 
             {
-                if ( str.ToLower() == System.IO.Path.GetExtension(box.Text).ToLower() ) 
+                if ( box.Text.IndexOfAny(Path.GetInvalidPathChars()) < 0 && str.ToLower() == System.IO.Path.GetExtension(box.Text).ToLower() ) 
                 {
                     bMatchesExtension = true;
                     break;

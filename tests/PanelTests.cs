@@ -78,6 +78,22 @@ namespace BRASATEC.Forms.Tests
 		}
 
 		[Fact]
+		public void PanelsSwitchedToHeaderStyleCheckOnTheLeft()
+		{
+			using (CheckBoxPanel checkPanel = new CheckBoxPanel())
+			using (RadioPanel radioPanel = new RadioPanel { Top = 210 })
+			using (Form form = Ui.Show(checkPanel, radioPanel))
+			{
+				checkPanel.Style = CheckBoxPanelStyle.Header;
+				radioPanel.Style = RadioPanelStyle.Header;
+				Ui.Click(checkPanel, 10, 8);
+				Assert.True(checkPanel.Checked);
+				Ui.Click(radioPanel, 10, 8);
+				Assert.True(radioPanel.Checked);
+			}
+		}
+
+		[Fact]
 		public void RestoreButtonKeepsToTheCornerAndClicks()
 		{
 			RestoreButton button = new RestoreButton { ClipAnchor = AnchorStyles.Right | AnchorStyles.Bottom };

@@ -174,7 +174,7 @@ namespace BRASATEC.Forms.Controls
 
     #region - Sizing -
 
-    private ToolTip tip = new ToolTip();
+    private ToolTip tip = new ToolTip { Active = false };
 
     /// <summary>
     /// While closed, only the height to restore is stored and the control keeps its header height.
@@ -300,6 +300,8 @@ namespace BRASATEC.Forms.Controls
         if (enumStyle != value)
         {
           enumStyle = value;
+          // Recomputes the header rectangles for the new style.
+          OnSizeChanged(EventArgs.Empty);
           Invalidate();
         }
       }
@@ -324,6 +326,14 @@ namespace BRASATEC.Forms.Controls
     #endregion
 
     #region Methods
+
+    protected override void Dispose(bool disposing)
+    {
+      // The close glyph's tooltip goes with the panel.
+      if (disposing)
+        tip.Dispose();
+      base.Dispose(disposing);
+    }
 
     /// <summary>
     /// Recomputes the header hit areas. In Normal style the close glyph sits at the right of the
@@ -372,24 +382,26 @@ namespace BRASATEC.Forms.Controls
       Graphics g = e.Graphics;
 
       // Fill Background
-      g.FillRectangle(new SolidBrush(BackColor), ClientRectangle);
+      using (SolidBrush brushBack = new SolidBrush(BackColor))
+        g.FillRectangle(brushBack, ClientRectangle);
 
       // Draw checkbox text
       if (Style == CheckBoxPanelStyle.Normal)
       {
         // In Normal style the text is right-aligned so it ends 3 px left of the checkbox.
         int iCheckBoxTextXPos = Math.Max(1, Convert.ToInt32(g.MeasureString(Text, Font).Width));
-        g.DrawString(Text, Font, new SolidBrush(Enabled ? ForeColor : SystemColors.InactiveCaptionText), rectCheckBox.X - iCheckBoxTextXPos - 3, 3);
+        using (SolidBrush brushText = new SolidBrush(Enabled ? ForeColor : SystemColors.InactiveCaptionText))
+          g.DrawString(Text, Font, brushText, rectCheckBox.X - iCheckBoxTextXPos - 3, 3);
       }
       else
       {
         // Draw header
         Rectangle rectHeader = new Rectangle(0, 0, ClientRectangle.Width, iHeaderHeight);
-        LinearGradientBrush HeaderBrush = new LinearGradientBrush(
-          rectHeader, colorGradientEnd, colorGradientStart, LinearGradientMode.Vertical);
-        
-        g.FillRectangle(HeaderBrush, rectHeader);
-        g.DrawString(Text, Font, new SolidBrush(Enabled ? ForeColor : SystemColors.InactiveCaptionText), rectCheckBox.Right + 3, 3);
+        using (LinearGradientBrush HeaderBrush = new LinearGradientBrush(
+          rectHeader, colorGradientEnd, colorGradientStart, LinearGradientMode.Vertical))
+          g.FillRectangle(HeaderBrush, rectHeader);
+        using (SolidBrush brushText = new SolidBrush(Enabled ? ForeColor : SystemColors.InactiveCaptionText))
+          g.DrawString(Text, Font, brushText, rectCheckBox.Right + 3, 3);
       }
       
       // Draw checkbox
@@ -440,8 +452,8 @@ namespace BRASATEC.Forms.Controls
         // tip.Active serves as a flag so the tooltip is shown once per entry, not on every move.
         if (!tip.Active)
         {
-          tip.Show(Closed ? "Expand" : "Collapse", this, rectCloseBounds.Right, rectCloseBounds.Top);
           tip.Active = true;
+          tip.Show(Closed ? "Expand" : "Collapse", this, rectCloseBounds.Right, rectCloseBounds.Top);
         }
       }
       else

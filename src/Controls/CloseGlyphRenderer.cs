@@ -13,17 +13,19 @@ namespace BRASATEC.Forms.Controls
         /// </summary>
         public static void Draw(Graphics g, Point pt, bool bHot, bool bClosed)
         {
-            Image img = bClosed ? Properties.Resources.plus : Properties.Resources.minus;
-            Rectangle r = new Rectangle(pt, img.Size);
-            if (bHot)
+            using (Image img = bClosed ? Properties.Resources.plus : Properties.Resources.minus)
             {
-                g.FillRectangle(SystemBrushes.ButtonHighlight, r);
-                r.Width -= 1;
-                r.Height -= 1;
-                using (Pen pen = new Pen(Color.FromArgb(50, SystemColors.Highlight)))
-                    g.DrawRectangle(pen, r);
+                Rectangle r = new Rectangle(pt, img.Size);
+                if (bHot)
+                {
+                    g.FillRectangle(SystemBrushes.ButtonHighlight, r);
+                    r.Width -= 1;
+                    r.Height -= 1;
+                    using (Pen pen = new Pen(Color.FromArgb(50, SystemColors.Highlight)))
+                        g.DrawRectangle(pen, r);
+                }
+                g.DrawImage(img, pt.X, pt.Y, img.Width, img.Height);
             }
-            g.DrawImage(img, pt.X, pt.Y, img.Width, img.Height);
         }
     }
 }

@@ -34,8 +34,8 @@ namespace BRASATEC.Forms.Controls
 			{
 				// Semi-transparent gray (alpha 150 of 255) over the whole grid marks it as
 				// disabled.
-				Brush bkBrush = new SolidBrush(Color.FromArgb(150, Color.Gray));
-				e.Graphics.FillRectangle(bkBrush, this.ClientRectangle);
+				using (Brush bkBrush = new SolidBrush(Color.FromArgb(150, Color.Gray)))
+					e.Graphics.FillRectangle(bkBrush, this.ClientRectangle);
 			}
 		}
 
@@ -49,10 +49,12 @@ namespace BRASATEC.Forms.Controls
 				// pixels of padding. The header only ever grows.
 				SizeF sz = e.Graphics.MeasureString(new string('0', RowCount.ToString().Length), this.Font);
 				if (RowHeadersWidth < (int)(sz.Width + 20f)) RowHeadersWidth = (int)(sz.Width + 20f);
-				StringFormat sf = new StringFormat();
-				sf.Alignment = StringAlignment.Far;
-				RectangleF rect = new RectangleF(e.RowBounds.Location.X + (this.RowHeadersWidth - sz.Width) / 2, e.RowBounds.Location.Y + (e.RowBounds.Height - sz.Height) / 2, sz.Width, sz.Height);
-				e.Graphics.DrawString(str, this.Font, SystemBrushes.ControlText, rect, sf);
+				using (StringFormat sf = new StringFormat())
+				{
+					sf.Alignment = StringAlignment.Far;
+					RectangleF rect = new RectangleF(e.RowBounds.Location.X + (this.RowHeadersWidth - sz.Width) / 2, e.RowBounds.Location.Y + (e.RowBounds.Height - sz.Height) / 2, sz.Width, sz.Height);
+					e.Graphics.DrawString(str, this.Font, SystemBrushes.ControlText, rect, sf);
+				}
 			}
 
 			base.OnRowPostPaint(e);

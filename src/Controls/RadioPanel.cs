@@ -18,7 +18,7 @@ namespace BRASATEC.Forms.Controls
         private int iFullHeight = 200;
         private Rectangle rectCloseBounds = new Rectangle(0, 0, 16, 16);
         private bool bShowClose = true;
-        private ToolTip tip = new ToolTip();
+        private ToolTip tip = new ToolTip { Active = false };
         private int iTitleWidth = 200;
         private bool bMouseOverRadio = false;
         private bool bChecked = false;
@@ -246,6 +246,8 @@ namespace BRASATEC.Forms.Controls
                 if(enumStyle != value)
                 {
                     enumStyle = value;
+                    // Recomputes header layout for the new style.
+                    OnSizeChanged(EventArgs.Empty);
                     this.Invalidate();
                 }
             }
@@ -289,6 +291,15 @@ namespace BRASATEC.Forms.Controls
             Padding = new Padding(0, 7, 0, 0);
             this.BackColor = System.Drawing.SystemColors.Window;
         }
+        /// <summary>
+        /// Disposes the close glyph's tooltip along with the panel.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if(disposing)
+                tip.Dispose();
+            base.Dispose(disposing);
+        }
         protected override void OnSizeChanged(EventArgs e)
         {
             if(Style == RadioPanelStyle.Normal)
@@ -323,23 +334,26 @@ namespace BRASATEC.Forms.Controls
         {
             base.OnPaint(e);
             Graphics g = e.Graphics;
-            g.FillRectangle(new SolidBrush(BackColor), ClientRectangle);
+            using(SolidBrush brushBack = new SolidBrush(BackColor))
+                g.FillRectangle(brushBack, ClientRectangle);
             int iTextWidth;
             if(Style == RadioPanelStyle.Normal)
             {
                 // Text ends 3 pixels left of the radio, so its start is found from its measured
                 // width; Max keeps the width at least 1 for empty text.
                 iTextWidth = Math.Max(1, Convert.ToInt32(g.MeasureString(Text, Font).Width));
-                g.DrawString(Text, Font, new SolidBrush(Enabled ? ForeColor : SystemColors.InactiveCaptionText), rectRadio.X - iTextWidth - 3, 3);
+                using(SolidBrush brushText = new SolidBrush(Enabled ? ForeColor : SystemColors.InactiveCaptionText))
+                    g.DrawString(Text, Font, brushText, rectRadio.X - iTextWidth - 3, 3);
             }
             else
             {
                 Rectangle _rectHeader = new Rectangle(0, 0, ClientRectangle.Width, iHeaderHeight);
                 // Vertical mode paints the first colour at the top, so HeaderEndColor is at the
                 // top and HeaderStartColor at the bottom.
-                LinearGradientBrush _brush = new LinearGradientBrush(_rectHeader, colorGradientEnd, colorGradientStart, LinearGradientMode.Vertical);
-                g.FillRectangle(_brush, _rectHeader);
-                g.DrawString(Text, Font, new SolidBrush(Enabled ? ForeColor : SystemColors.InactiveCaptionText), rectRadio.Right + 3, 3);
+                using(LinearGradientBrush _brush = new LinearGradientBrush(_rectHeader, colorGradientEnd, colorGradientStart, LinearGradientMode.Vertical))
+                    g.FillRectangle(_brush, _rectHeader);
+                using(SolidBrush brushText = new SolidBrush(Enabled ? ForeColor : SystemColors.InactiveCaptionText))
+                    g.DrawString(Text, Font, brushText, rectRadio.Right + 3, 3);
             }
             System.Windows.Forms.VisualStyles.RadioButtonState enumState = Checked ? System.Windows.Forms.VisualStyles.RadioButtonState.CheckedNormal : System.Windows.Forms.VisualStyles.RadioButtonState.UncheckedNormal;
             if(!Enabled)
@@ -374,8 +388,8 @@ namespace BRASATEC.Forms.Controls
                 // that moment.
                 if(!tip.Active)
                 {
-                    tip.Show(Closed ? "Expand" : "Collapse", this, rectCloseBounds.Right, rectCloseBounds.Top);
                     tip.Active = true;
+                    tip.Show(Closed ? "Expand" : "Collapse", this, rectCloseBounds.Right, rectCloseBounds.Top);
                 }
             }
             else

@@ -47,6 +47,16 @@ namespace BRASATEC.Forms.Controls
         }
 
         /// <summary>
+        /// Disposes the tooltip along with the button.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                tip.Dispose();
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// Left empty on purpose, because filling a background here would cover the parent content
         /// that the transparent style exposes.
         /// </summary>
@@ -61,21 +71,25 @@ namespace BRASATEC.Forms.Controls
             if (bMouseOver)
             {
                 Brush b = new SolidBrush(Color.FromArgb(200, SystemColors.ButtonHighlight));
-                e.Graphics.FillRectangle(SystemBrushes.ButtonHighlight, ClientRectangle);
+                e.Graphics.FillRectangle(b, ClientRectangle);
                 Rectangle r = ClientRectangle;
                 r.Width -= 1;
                 r.Height -= 1;
-                e.Graphics.DrawRectangle(new Pen(Color.FromArgb(50, SystemColors.Highlight)), r);
+                using (Pen pen = new Pen(Color.FromArgb(50, SystemColors.Highlight)))
+                    e.Graphics.DrawRectangle(pen, r);
                 b.Dispose();
             }
             ColorMatrix matrix = new ColorMatrix();
             // Matrix33 scales the alpha of each pixel, so the icon is drawn at 15% opacity
             // normally and at 50% while hovered.
             matrix.Matrix33 = (bMouseOver) ? 0.5f : 0.15f;
-            ImageAttributes attr = new ImageAttributes();
-            attr.SetColorMatrix(matrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
-            Image img = Properties.Resources.RestoreDefault.ToBitmap();
-            e.Graphics.DrawImage(img, new Rectangle(0, 0, img.Width, img.Height), 0, 0, img.Width, img.Height, GraphicsUnit.Pixel, attr);
+            using (ImageAttributes attr = new ImageAttributes())
+            using (Icon icon = Properties.Resources.RestoreDefault)
+            using (Image img = icon.ToBitmap())
+            {
+                attr.SetColorMatrix(matrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
+                e.Graphics.DrawImage(img, new Rectangle(0, 0, img.Width, img.Height), 0, 0, img.Width, img.Height, GraphicsUnit.Pixel, attr);
+            }
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
@@ -87,8 +101,8 @@ namespace BRASATEC.Forms.Controls
                 // hover instead of on every mouse move.
                 if (!tip.Active)
                 {
-                    tip.Show("Restore Defaults", this, ClientRectangle.Right, ClientRectangle.Top);
                     tip.Active = true;
+                    tip.Show("Restore Defaults", this, ClientRectangle.Right, ClientRectangle.Top);
                 }
             } else
             {
@@ -116,13 +130,21 @@ namespace BRASATEC.Forms.Controls
             InvalidateEx();
         }
 
+        private Control oldParent;
+
         protected override void OnParentChanged(EventArgs e)
         {
             base.OnParentChanged(e);
+            // The handlers move from the old parent to the new one.
+            if (oldParent != null)
+            {
+                oldParent.SizeChanged -= new EventHandler(Parent_SizeChanged);
+                if (oldParent is ScrollableControl)
+                    (oldParent as ScrollableControl).Scroll -= new ScrollEventHandler(ScrollableParent_Scroll);
+            }
+            oldParent = Parent;
             if (Parent != null)
             {
-                // A handler is added each time the parent changes, and none is removed from the
-                // old parent.
                 Parent.SizeChanged += new EventHandler(Parent_SizeChanged);
                 if (Parent is ScrollableControl)
                 {

@@ -62,7 +62,7 @@ namespace BRASATEC.Forms.Controls {
 		}
 
 		protected override void OnMouseUp(System.Windows.Forms.MouseEventArgs e) {
-			if (rectRadio.Contains(e.Location)) {
+			if (e.Button == System.Windows.Forms.MouseButtons.Left && rectRadio.Contains(e.Location)) {
 				Checked = true;
 				return;
 			}
@@ -89,8 +89,10 @@ namespace BRASATEC.Forms.Controls {
 			int iHeaderTextWidth = Math.Max(1, Convert.ToInt32(e.Graphics.MeasureString(Text, Font).Width));
 			// Paints a 2 pixel strip of BackColor over the frame line behind the text, leaving a
 			// gap for the caption.
-			e.Graphics.FillRectangle(new SolidBrush(BackColor), iHeaderTextX, rectGroup.Y, iHeaderTextWidth + 1, 2);
-			e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), iHeaderTextX, 0);
+			using (SolidBrush brushBack = new SolidBrush(BackColor))
+				e.Graphics.FillRectangle(brushBack, iHeaderTextX, rectGroup.Y, iHeaderTextWidth + 1, 2);
+			using (SolidBrush brushText = new SolidBrush(ForeColor))
+				e.Graphics.DrawString(Text, Font, brushText, iHeaderTextX, 0);
 
 			RadioButtonState rbs = Checked ? RadioButtonState.CheckedNormal : RadioButtonState.UncheckedNormal;
 			if (Enabled == false) {

@@ -40,10 +40,10 @@ namespace BRASATEC.Forms.Controls
 			set
 			{
 				bDefaultIsLink = value;
+				// Removed first, so repeated assignments leave at most one handler.
+				lblLabel.Click -= new EventHandler(lblLabel_Click);
 				if (bDefaultIsLink)
 					lblLabel.Click += new EventHandler(lblLabel_Click);
-				else
-					lblLabel.Click -= new EventHandler(lblLabel_Click);
 			}
 		}
 
