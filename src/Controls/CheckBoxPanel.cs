@@ -327,9 +327,11 @@ namespace BRASATEC.Forms.Controls
 
     #region Methods
 
+    /// <summary>
+    /// Disposes the close glyph's tooltip along with the panel.
+    /// </summary>
     protected override void Dispose(bool disposing)
     {
-      // The close glyph's tooltip goes with the panel.
       if (disposing)
         tip.Dispose();
       base.Dispose(disposing);
