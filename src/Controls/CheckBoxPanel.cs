@@ -391,9 +391,9 @@ namespace BRASATEC.Forms.Controls
       if (Style == CheckBoxPanelStyle.Normal)
       {
         // In Normal style the text is right-aligned so it ends 3 px left of the checkbox.
-        int iCheckBoxTextXPos = Math.Max(1, Convert.ToInt32(g.MeasureString(Text, Font).Width));
+        int iCheckBoxTextWidth = Math.Max(1, Convert.ToInt32(g.MeasureString(Text, Font).Width));
         using (SolidBrush brushText = new SolidBrush(Enabled ? ForeColor : SystemColors.InactiveCaptionText))
-          g.DrawString(Text, Font, brushText, rectCheckBox.X - iCheckBoxTextXPos - 3, 3);
+          g.DrawString(Text, Font, brushText, rectCheckBox.X - iCheckBoxTextWidth - 3, 3);
       }
       else
       {
