@@ -106,7 +106,7 @@ namespace BRASATEC.Forms
 				// 
 				// pictureBox1
 				// 
-				this.pictureBox1.Image = (System.Drawing.Image)Properties.Resources.Question.ToBitmap();
+				this.pictureBox1.Image = Properties.Resources.Question.ToBitmap();
 				this.pictureBox1.Location = new System.Drawing.Point(8, 8);
 				this.pictureBox1.Name = "pictureBox1";
 				this.pictureBox1.Size = new System.Drawing.Size(32, 32);

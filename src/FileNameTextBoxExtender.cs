@@ -215,8 +215,7 @@ namespace BRASATEC.Forms
                 // Spaces are dropped before splitting, so " .jpg ; .jpeg " becomes ".jpg" and
                 // ".jpeg". A trailing ';' gives an empty entry, which matches names with no
                 // extension.
-                String tmpStr = strExt.Replace( " " , string.Empty);
-                props.Extensions = tmpStr.Split (';');
+                props.Extensions = strExt.Replace( " " , string.Empty).Split (';');
             }
         }
 

@@ -59,12 +59,11 @@ namespace BRASATEC.Forms.Controls
                         {
                             if(nCollection[i] != this && nCollection[i] is RadioPanel)
                             {
-                                RadioPanel nOther = (RadioPanel)nCollection[i];
                                 // Goes through the property descriptor, so the sibling's own
                                 // setter runs: it raises its CheckedChanged and disables its
                                 // children. Setting false never walks siblings, so this cannot
                                 // recurse.
-                                System.ComponentModel.TypeDescriptor.GetProperties(this)["Checked"].SetValue(nOther, false);
+                                System.ComponentModel.TypeDescriptor.GetProperties(this)["Checked"].SetValue(nCollection[i], false);
                             }
                         }
                     }

@@ -86,19 +86,17 @@ namespace BRASATEC.Forms.Controls {
         lvRecentList.Items.Clear();
 
         String strTime;
-        DateTime dateTime;
 
         // Replaces the whole list; a null array throws here. Missing files stay listed as "Not
         // found".
-        foreach (String strFiles in value) {
+        foreach (String strFile in value) {
           strTime = "Not found";
 
-          if (File.Exists(strFiles)) {
-            dateTime = File.GetLastWriteTime(strFiles);
-            strTime = dateTime.ToShortDateString();
+          if (File.Exists(strFile)) {
+            strTime = File.GetLastWriteTime(strFile).ToShortDateString();
           }
 
-          lvRecentList.Items.Add(new ListViewItem(new string[2] { strFiles, strTime }));
+          lvRecentList.Items.Add(new ListViewItem(new string[2] { strFile, strTime }));
         }
       }
     }

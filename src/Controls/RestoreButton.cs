@@ -183,10 +183,9 @@ namespace BRASATEC.Forms.Controls
             // parent.
             if ((ClipAnchor & AnchorStyles.Right) != 0)
             {
-                Rectangle rc = Parent.ClientRectangle;
                 // With a 200-pixel-wide client area and a 24-pixel width, X is 175, which leaves a
                 // one-pixel gap at the edge.
-                pt.X = rc.Right - Width - 1;
+                pt.X = Parent.ClientRectangle.Right - Width - 1;
             }
 
             if ((ClipAnchor & AnchorStyles.Bottom) != 0)

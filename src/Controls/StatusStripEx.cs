@@ -110,8 +110,7 @@ namespace BRASATEC.Forms.Controls
 			// label text.
 			if (lblLabel.IsLink && linkClickedHandler != null)
 			{
-				LinkClickedEventArgs args = new LinkClickedEventArgs(lblLabel.Text);
-				linkClickedHandler(this, args);
+				linkClickedHandler(this, new LinkClickedEventArgs(lblLabel.Text));
 			}
 		}
 
